@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ForAnimation : MonoBehaviour
+{
+
+
+    /// <summary>
+    /// Runs on every enable, so turning the component off and on again replays the tween. EasyTween
+    /// must be on the same object.
+    /// </summary>
+    private void OnEnable()
+    {
+        SDFSDF();
+
+    }
+   public void SDFSDF()
+    {
+        Debug.Log("asdf");
+        GetComponent<EasyTween>().OpenCloseObjectAnimation();
+
+    }
+
+}
