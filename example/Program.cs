@@ -1,5 +1,5 @@
-// The start: does Unity's part, which can't run here. Scene builds in code what the editor would
-// hold, with the fields set before the scripts wake, as a scene load does; Main steps the frames.
+// The start, doing Unity's part: Scene builds what the editor would hold, its fields set before the
+// scripts wake as a scene load does; Main runs each job, stepping frames on game time.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -17,9 +17,13 @@ public static class Scene
         }
     }
 
-    public static string Layers(GameObject go)
+    public static string Layers(GameObject go) => string.Join(", ", go.GetComponent<Animator>().layers.OrderBy(l => l.Key).Select(l => l.Value));
+
+    public static GameObject Inactive(string name)
     {
-        return string.Join(", ", go.GetComponent<Animator>().layers.OrderBy(l => l.Key).Select(l => l.Key + ":" + l.Value));
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
     }
 
     public static LogoAnim Logo()
@@ -38,17 +42,7 @@ public static class Scene
         return fighter;
     }
 
-    public static GameObject Fade()
-    {
-        return new GameObject("PainFade", true).AddComponent<PainFade2>().gameObject;
-    }
-
-    static GameObject Inactive(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
+    public static GameObject Fade() => new GameObject("PainFade", true).AddComponent<PainFade2>().gameObject;
 
     static GameObject GameplayButton(string name)
     {
@@ -105,79 +99,75 @@ public static class Scene
 
 public static class Program
 {
+    static void Say(string line) => Console.WriteLine(line);
+
+    static string Intro(GameObject copy) => copy ? copy.name + " " + Scene.Layers(copy) : "none";
+
     public static void Main(string[] args)
     {
         if (args.Length < 2)
         {
-            Console.WriteLine("usage: FIGHTER1 FIGHTER2 [VersusMode|TrainingRoom] [cpu]; fighters: " + string.Join(", ", Scene.Fighters));
+            Say("usage: FIGHTER1 FIGHTER2 [VersusMode|TrainingRoom] [cpu]; fighters: " + string.Join(" ", Scene.Fighters));
             return;
         }
 
-        Console.WriteLine("== Splash logo");
+        Say("== Splash logo");
         LogoAnim logo = Scene.Logo();
-        Console.WriteLine("first load, logo showing: " + logo.transform.parent.gameObject.activeSelf);
+        Say("first load, logo showing: " + logo.transform.parent.gameObject.activeSelf);
         logo.gameObject.SendMessage("OnAnimEnd");
-        Console.WriteLine("after OnAnimEnd, logo showing: " + logo.transform.parent.gameObject.activeSelf);
-        Console.WriteLine("later load, logo showing: " + Scene.Logo().transform.parent.gameObject.activeSelf);
+        Say("after OnAnimEnd: " + logo.transform.parent.gameObject.activeSelf);
+        Say("later load: " + Scene.Logo().transform.parent.gameObject.activeSelf);
 
-        Console.WriteLine("== Menu");
-        GameObject menu = new GameObject("Menu");
-        menu.AddComponent<morerateusscript>().more();
-        menu.GetComponent<morerateusscript>().RateUS();
-        menu.AddComponent<myAdCalls>().MenuAdsCall();
+        Say("== Menu");
+        new GameObject("Menu").AddComponent<morerateusscript>().more();
+        new GameObject("Menu").AddComponent<morerateusscript>().RateUS();
+        new GameObject("Menu").AddComponent<myAdCalls>().MenuAdsCall();
 
-        Console.WriteLine("== Cut-scene");
+        Say("== Cut-scene");
         UFE.gameMode = args.Length > 2 ? Enum.Parse<GameMode>(args[2]) : GameMode.VersusMode;
         UFE.isCpuVsCpu = args.Contains("cpu");
         CutSceneController c = Scene.CutScene();
         c.CutSceneCharacter(args[0], args[1]);
         Scene.Frames(1);
-        Console.WriteLine("first intro: " + (c.myChar1 ? c.myChar1.name + " " + Scene.Layers(c.myChar1) : "none"));
+        Say("first intro: " + Intro(c.myChar1));
         Scene.Frames(15);
-        Console.WriteLine("second intro: " + (c.myChar2 ? c.myChar2.name + " " + Scene.Layers(c.myChar2) : "none"));
+        Say("second intro: " + Intro(c.myChar2));
         Scene.Frames(15);
-        foreach (GameObject go in new[] { c.CutSceneCamera, c.InGameUI, c.MainMenuB, c.MainMCharacter1, c.MainMCharacter2, c.Ref, c.MainmenuCamera, c.MainGameSound })
-        {
-            Console.WriteLine(go.name + " active: " + go.activeSelf);
-        }
-        Console.WriteLine("main camera on: " + c.MainCamera.GetComponent<Camera>().enabled);
+        GameObject[] shown = { c.CutSceneCamera, c.InGameUI, c.MainMenuB, c.MainMCharacter1, c.MainMCharacter2, c.Ref, c.MainmenuCamera, c.MainGameSound };
+        Say("active: " + string.Join(" ", shown.Where(go => go.activeSelf).Select(go => go.name)));
+        Say("main camera on: " + c.MainCamera.GetComponent<Camera>().enabled);
         foreach (GameObject b in c.Gameplaybutton)
         {
-            Console.WriteLine(b.name + ": interactable " + b.GetComponent<Button>().interactable + ", raycastTarget " + b.GetComponent<Image>().raycastTarget
-                + ", tween on " + b.GetComponent<EasyTween>().enabled + ", opened " + b.GetComponent<EasyTween>().opened);
+            Say($"{b.name}: interactable {b.GetComponent<Button>().interactable}, raycastTarget {b.GetComponent<Image>().raycastTarget}, tween on {b.GetComponent<EasyTween>().enabled}, opened {b.GetComponent<EasyTween>().opened}");
         }
-        Console.WriteLine("ring colour: " + c.RingMat.color);
+        Say("ring colour: " + c.RingMat.color);
 
-        Console.WriteLine("== Fade");
+        Say("== Fade");
         GameObject fade = UnityEngine.Object.Instantiate(Scene.Fade());
         for (int second = 0; fade; second++)
         {
-            Console.WriteLine(second + " s: alpha " + fade.GetComponent<GUITexture>().color.a.ToString("0.00"));
+            Say($"{second} s: alpha {fade.GetComponent<GUITexture>().color.a:0.00}");
             Scene.Frames(1);
         }
-        Console.WriteLine("fade gone");
+        Say("fade gone");
 
-        Console.WriteLine("== Trigger");
+        Say("== Trigger");
         Animationtriggerscript trigger = Scene.Trigger();
-        GameObject crate = new GameObject("Crate") { tag = "Untagged" };
-        trigger.gameObject.SendMessage("OnTriggerEnter", crate.AddComponent<BoxCollider>());
-        Console.WriteLine("after Crate entered, trigger collider on: " + trigger.GetComponent<BoxCollider>().enabled);
+        trigger.gameObject.SendMessage("OnTriggerEnter", new GameObject("Crate").AddComponent<BoxCollider>());
+        Say("after Crate entered, collider on: " + trigger.GetComponent<BoxCollider>().enabled);
         GameObject fighter = UnityEngine.Object.Instantiate(c.MyCutsceneCharacter[0]);
         Scene.Frames(0.1f);
         trigger.gameObject.SendMessage("OnTriggerEnter", fighter.GetComponent<BoxCollider>());
-        Console.WriteLine("after " + fighter.name + " entered, trigger collider on: " + trigger.GetComponent<BoxCollider>().enabled);
+        Say($"after {fighter.name} entered, collider on: {trigger.GetComponent<BoxCollider>().enabled}");
         Scene.Frames(trigger.delay + 0.1f);
-        Console.WriteLine(fighter.name + " layers after the delay: " + Scene.Layers(fighter));
+        Say("its layers after the delay: " + Scene.Layers(fighter));
 
-        Console.WriteLine("== Random animation");
+        Say("== Random animation");
         PlayRandomAnimation random = Scene.Dancer();
         foreach (bool on in new[] { true, false, true })
         {
             random.gameObject.SetActive(on);
-            if (on)
-            {
-                Console.WriteLine("enabled, played " + random.differentAnimation.First(a => a.stateNames == random.selectedAnims).Name + ": " + Scene.Layers(random.gameObject));
-            }
+            Say(on ? "enabled, played: " + Scene.Layers(random.gameObject) : "disabled");
         }
     }
 }

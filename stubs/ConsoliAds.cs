@@ -5,18 +5,9 @@ public class ConsoliAds
 {
     public static readonly ConsoliAds Instance = new ConsoliAds();
 
-    public void ShowBanner(int placeIndex)
-    {
-        Debug.Log("ConsoliAds: ShowBanner(" + placeIndex + ")");
-    }
+    public void ShowBanner(int place) => Debug.Log("ConsoliAds: ShowBanner(" + place + ")");
 
-    public void ShowInterstitial(int placeIndex)
-    {
-        Debug.Log("ConsoliAds: ShowInterstitial(" + placeIndex + ")");
-    }
+    public void ShowInterstitial(int place) => Debug.Log("ConsoliAds: ShowInterstitial(" + place + ")");
 
-    public void HideBanner()
-    {
-        Debug.Log("ConsoliAds: HideBanner()");
-    }
+    public void HideBanner() => Debug.Log("ConsoliAds: HideBanner()");
 }

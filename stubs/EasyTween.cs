@@ -8,6 +8,6 @@ public class EasyTween : MonoBehaviour
     public void OpenCloseObjectAnimation()
     {
         opened = !opened;
-        Debug.Log(name + (opened ? ": tween opens" : ": tween closes"));
+        Debug.Log(gameObject.name + (opened ? ": tween opens" : ": tween closes"));
     }
 }

@@ -1,440 +1,331 @@
-// Stand-in for the Unity engine (UnityEngine), which can't run here: it runs the scripts headless
-// as Unity would, on game time only. Only the members that the scripts call, plus Engine.Step and
-// GameObject.SendMessage for the start.
+// Stand-in for the Unity engine, which can't run here: it runs the scripts headless as Unity would,
+// on game time only, with the members that the scripts call, and Engine.Step and
+// GameObject.SendMessage for the start. Nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Object
 {
-    public class Object
+    internal bool destroyed;
+    public string name;
+
+    public static implicit operator bool(Object o) => (object)o != null && !o.destroyed;
+
+    public static GameObject Instantiate(GameObject original)
     {
-        internal bool destroyed;
-        public virtual string name { get; set; }
-
-        public static implicit operator bool(Object o)
+        GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, activeSelf = original.activeSelf };
+        foreach (Component c in original.components)
         {
-            return (object)o != null && !o.destroyed;
-        }
-
-        public static GameObject Instantiate(GameObject original)
-        {
-            GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
-            copy.activeSelf = original.activeSelf;
-            copy.transform.parent = original.transform.parent;
-            copy.transform.position = original.transform.position;
-            foreach (Component c in original.components)
+            Component k = (Component)c.MemberwiseClone();
+            k.gameObject = copy;
+            k.awake = k.started = false;
+            if (k is Animator a)
             {
-                Component k = (Component)c.MemberwiseClone();
-                k.gameObject = copy;
-                k.awake = k.started = false;
-                if (k is Animator a)
-                {
-                    a.layers = new Dictionary<int, string>();
-                }
-                copy.components.Add(k);
+                a.layers = new Dictionary<int, string>();
             }
-            copy.WakeAll();
-            return copy;
+            copy.components.Add(k);
         }
+        copy.Wake();
+        return copy;
+    }
 
-        public static void Destroy(Object o)
+    /// <summary>Takes effect at the end of the frame.</summary>
+    public static void Destroy(Object o)
+    {
+        if (o)
         {
-            if (o)
+            Engine.destroying.Add(o);
+        }
+    }
+}
+
+public static class Engine
+{
+    internal static float time;
+    internal static readonly List<Behaviour> starting = new List<Behaviour>();
+    internal static readonly List<Object> destroying = new List<Object>();
+    static readonly List<(MonoBehaviour owner, IEnumerator body, float wakeAt)> routines = new();
+
+    /// <summary>One frame: Start where due, the coroutines that are due, then the frame's Destroy calls.</summary>
+    public static void Step(float deltaTime)
+    {
+        Time.deltaTime = deltaTime;
+        time += deltaTime;
+        foreach (Behaviour b in starting.ToArray())
+        {
+            starting.Remove(b);
+            Send(b, "Start");
+        }
+        foreach (var r in routines.ToArray())
+        {
+            if (r.wakeAt <= time)
             {
-                Engine.destroying.Add(o);
+                routines.Remove(r);
+                Run(r.owner, r.body);
             }
+        }
+        foreach (Object o in destroying)
+        {
+            o.destroyed = true;
+            (o as GameObject)?.components.ForEach(c => c.destroyed = true);
+        }
+        destroying.Clear();
+    }
+
+    /// <summary>Runs a coroutine up to its next yield; a WaitForSeconds resumes it after that much game time, any
+    /// other yield on the next frame. It stops with its object.</summary>
+    internal static void Run(MonoBehaviour owner, IEnumerator body)
+    {
+        if (owner && body.MoveNext())
+        {
+            routines.Add((owner, body, time + ((body.Current as WaitForSeconds)?.seconds ?? 0)));
         }
     }
 
-    /// <summary>The host's part: steps frames on game time and sends the scripts' messages.</summary>
-    public static class Engine
+    /// <summary>Calls the message by name on the script's own class, private or not.</summary>
+    internal static object Send(Component target, string message, object arg = null)
     {
-        internal static float time;
-        internal static readonly List<Component> starting = new List<Component>();
-        internal static readonly List<Object> destroying = new List<Object>();
-        static readonly List<Routine> routines = new List<Routine>();
+        MethodInfo m = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        return m?.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
+    }
+}
 
-        class Routine
-        {
-            public MonoBehaviour owner;
-            public IEnumerator body;
-            public float wakeAt;
-        }
+public class GameObject : Object
+{
+    internal readonly List<Component> components = new List<Component>();
+    readonly bool prefab;
+    public string tag;
+    public int layer;
+    public readonly Transform transform = new Transform();
+    public bool activeSelf { get; internal set; } = true;
 
-        /// <summary>One frame: Start where due, the due coroutines, then the frame's Destroy calls.</summary>
-        public static void Step(float deltaTime)
-        {
-            Time.deltaTime = deltaTime;
-            time += deltaTime;
-            foreach (Component c in starting.ToArray())
-            {
-                starting.Remove(c);
-                if (c)
-                {
-                    Send(c, "Start", null);
-                }
-            }
-            foreach (Routine r in routines.ToArray())
-            {
-                if (r.wakeAt <= time)
-                {
-                    routines.Remove(r);
-                    Run(r);
-                }
-            }
-            foreach (Object o in destroying.ToArray())
-            {
-                o.destroyed = true;
-                (o as GameObject)?.components.ForEach(c => c.destroyed = true);
-            }
-            destroying.Clear();
-        }
+    /// <summary>A prefab's scripts get no message; only its copies run.</summary>
+    public GameObject(string name, bool prefab = false)
+    {
+        this.name = name;
+        this.prefab = prefab;
+        transform.gameObject = this;
+    }
 
-        internal static void Start(MonoBehaviour owner, IEnumerator body)
-        {
-            Run(new Routine { owner = owner, body = body });
-        }
+    public T AddComponent<T>() where T : Component, new()
+    {
+        T c = new T { gameObject = this };
+        components.Add(c);
+        Wake();
+        return c;
+    }
 
-        static void Run(Routine r)
-        {
-            if (r.owner && r.body.MoveNext())
-            {
-                WaitForSeconds wait = r.body.Current as WaitForSeconds;
-                r.wakeAt = wait != null ? time + wait.seconds : time;
-                routines.Add(r);
-            }
-        }
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        internal static object Send(Component target, string message, object arg)
+    public void SetActive(bool value)
+    {
+        if (activeSelf != value)
         {
-            MethodInfo m = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null)
+            activeSelf = value;
+            foreach (Behaviour b in components.OfType<Behaviour>().Where(b => b.awake).ToArray())
             {
-                return null;
+                b.Enable(value);
             }
-            return m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
+            Wake();
         }
     }
 
-    public class GameObject : Object
+    /// <summary>For the start: a physics trigger or an animation event, sent to every script on the object.</summary>
+    public void SendMessage(string message, object arg = null)
     {
-        internal readonly List<Component> components = new List<Component>();
-        internal readonly bool prefab;
-        public string tag;
-        public int layer;
-        public readonly Transform transform;
-        public bool activeSelf { get; internal set; } = true;
-
-        /// <summary>A prefab is kept as an asset: its scripts get no message; only its copies run.</summary>
-        public GameObject(string name, bool prefab = false)
-        {
-            this.name = name;
-            this.prefab = prefab;
-            transform = new Transform { gameObject = this };
-        }
-
-        public T AddComponent<T>() where T : Component, new()
-        {
-            T c = new T { gameObject = this };
-            components.Add(c);
-            WakeAll();
-            return c;
-        }
-
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
-
-        public void SetActive(bool value)
-        {
-            if (activeSelf != value)
-            {
-                activeSelf = value;
-                if (value)
-                {
-                    components.OfType<Behaviour>().Where(b => b.awake).ToList().ForEach(b => b.Enable());
-                    WakeAll();
-                }
-                else
-                {
-                    components.OfType<Behaviour>().Where(b => b.enabled).ToList().ForEach(b => b.Send("OnDisable"));
-                }
-            }
-        }
-
-        /// <summary>Sends a message to every script on the object that has it, as the engine does for
-        /// physics triggers and animation events.</summary>
-        public void SendMessage(string message, object arg = null)
-        {
-            components.ToList().ForEach(c => Engine.Send(c, message, arg));
-        }
-
-        /// <summary>Awake, then OnEnable, for each script not yet woken; Start is due before the next frame.</summary>
-        internal void WakeAll()
-        {
-            foreach (Component c in components.ToArray())
-            {
-                if (!c.awake && !prefab && activeSelf)
-                {
-                    c.awake = true;
-                    c.Send("Awake");
-                    (c as Behaviour)?.Enable();
-                }
-            }
-        }
+        components.ToList().ForEach(c => Engine.Send(c, message, arg));
     }
 
-    public class Component : Object
+    /// <summary>Awake, then OnEnable, for each script not yet awake on a live object.</summary>
+    internal void Wake()
     {
-        internal bool awake;
-        internal bool started;
-        public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
-        public override string name { get { return gameObject.name; } }
-
-        public T GetComponent<T>()
+        foreach (Component c in components.Where(c => !c.awake && !prefab && activeSelf).ToArray())
         {
-            return gameObject.GetComponent<T>();
-        }
-
-        internal void Send(string message)
-        {
-            Engine.Send(this, message, null);
+            c.awake = true;
+            Engine.Send(c, "Awake");
+            (c as Behaviour)?.Enable(true);
         }
     }
+}
 
-    public class Transform : Component
+public class Component : Object
+{
+    internal bool awake, started;
+    public GameObject gameObject { get; internal set; }
+    public Transform transform => gameObject.transform;
+    public string tag => gameObject.tag;
+
+    public T GetComponent<T>() => gameObject.GetComponent<T>();
+}
+
+public class Transform : Component
+{
+    public Transform parent;
+    public Vector3 position;
+}
+
+public class Behaviour : Component
+{
+    bool on = true;
+
+    public bool enabled
     {
-        public Transform parent;
-        public Vector3 position;
-    }
-
-    public class Behaviour : Component
-    {
-        bool on = true;
-
-        public bool enabled
+        get => on;
+        set
         {
-            get { return on; }
-            set
+            if (on != value)
             {
-                if (on != value)
+                on = value;
+                if (awake && gameObject.activeSelf)
                 {
-                    on = value;
-                    if (awake && gameObject.activeSelf)
-                    {
-                        if (value)
-                        {
-                            Enable();
-                        }
-                        else
-                        {
-                            Send("OnDisable");
-                        }
-                    }
-                }
-            }
-        }
-
-        internal void Enable()
-        {
-            if (on)
-            {
-                Send("OnEnable");
-                if (!started)
-                {
-                    started = true;
-                    Engine.starting.Add(this);
+                    Enable(value);
                 }
             }
         }
     }
 
-    public class MonoBehaviour : Behaviour
+    /// <summary>OnEnable (with Start due before the next frame) or OnDisable, if the script is on.</summary>
+    internal void Enable(bool value)
     {
-        public void StartCoroutine(IEnumerator routine)
+        if (on)
         {
-            Engine.Start(this, routine);
-        }
-
-        public void StartCoroutine(string methodName, object value = null)
-        {
-            Engine.Start(this, (IEnumerator)Engine.Send(this, methodName, value));
-        }
-    }
-
-    public class Collider : Behaviour
-    {
-    }
-
-    public class BoxCollider : Collider
-    {
-    }
-
-    public class Camera : Behaviour
-    {
-    }
-
-    /// <summary>Records the state that each layer cross-fades to.</summary>
-    public class Animator : Behaviour
-    {
-        public Dictionary<int, string> layers = new Dictionary<int, string>();
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer)
-        {
-            layers[layer] = stateName;
+            Engine.Send(this, value ? "OnEnable" : "OnDisable");
+            if (value && !started)
+            {
+                started = true;
+                Engine.starting.Add(this);
+            }
         }
     }
+}
 
-    public class Material : Object
-    {
-        public Color color;
-    }
+public class MonoBehaviour : Behaviour
+{
+    public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
 
-    public class Texture : Object
-    {
-    }
+    public void StartCoroutine(string methodName, object value = null) => Engine.Run(this, (IEnumerator)Engine.Send(this, methodName, value));
+}
 
-    public class Texture2D : Texture
-    {
-        readonly Color[] pixels;
-        public readonly int width;
-        public readonly int height;
+public class Collider : Behaviour
+{
+}
 
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-            pixels = new Color[width * height];
-        }
+public class BoxCollider : Collider
+{
+}
 
-        public void SetPixel(int x, int y, Color color)
-        {
-            pixels[y * width + x] = color;
-        }
+public class Camera : Behaviour
+{
+}
 
-        public void Apply()
-        {
-        }
-    }
+public class Animator : Behaviour
+{
+    /// <summary>The state that each layer last cross-faded to.</summary>
+    public Dictionary<int, string> layers = new Dictionary<int, string>();
 
-    public class GUITexture : Behaviour
-    {
-        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
-    }
+    public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) => layers[layer] = stateName;
+}
 
-    public struct Color
-    {
-        public float r, g, b, a;
+public class Material : Object
+{
+    public Color color;
+}
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+public class Texture : Object
+{
+}
 
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
-
-        public static implicit operator Vector4(Color c)
-        {
-            return new Vector4(c.r, c.g, c.b, c.a);
-        }
-
-        public static implicit operator Color(Vector4 v)
-        {
-            return new Color(v.x, v.y, v.z, v.w);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
-        }
-    }
-
-    public struct Vector3
-    {
-        public float x, y, z;
-
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-    }
-
-    public struct Vector4
-    {
-        public float x, y, z, w;
-
-        public Vector4(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-    }
-
-    public class WaitForSeconds
-    {
-        internal readonly float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    public class HideInInspector : Attribute
+public class Texture2D : Texture
+{
+    public Texture2D(int width, int height)
     {
     }
 
-    public static class Time
+    public void SetPixel(int x, int y, Color color)
     {
-        public static float deltaTime;
     }
 
-    public static class Mathf
+    public void Apply()
     {
-        public static float InverseLerp(float a, float b, float value)
-        {
-            return a == b ? 0f : Math.Clamp((value - a) / (b - a), 0f, 1f);
-        }
     }
+}
 
-    public static class Random
-    {
-        static readonly System.Random random = new System.Random();
+public class GUITexture : Behaviour
+{
+    public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+    public Texture texture;
+}
 
-        public static int Range(int min, int max)
-        {
-            return random.Next(min, max);
-        }
-    }
+public struct Color
+{
+    public float r, g, b, a;
 
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Console.WriteLine("[{0,6:0.00}s] {1}", Engine.time, message);
-        }
-    }
+    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
 
-    public static class Application
-    {
-        /// <summary>Prints the address, standing in for the system's browser.</summary>
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
-        }
-    }
+    public static Color black => new Color(0, 0, 0, 1);
+
+    public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
+
+    public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
+
+    public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
+}
+
+public struct Vector3
+{
+    public float x, y, z;
+
+    public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
+}
+
+public struct Vector4
+{
+    public float x, y, z, w;
+
+    public Vector4(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
+}
+
+public class WaitForSeconds
+{
+    internal readonly float seconds;
+
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
+}
+
+public class HideInInspector : Attribute
+{
+}
+
+public static class Time
+{
+    public static float deltaTime;
+}
+
+public static class Mathf
+{
+    public static float InverseLerp(float a, float b, float value) => a == b ? 0f : Math.Clamp((value - a) / (b - a), 0f, 1f);
+}
+
+public static class Random
+{
+    static readonly System.Random random = new System.Random();
+
+    /// <summary>The maximum is excluded.</summary>
+    public static int Range(int min, int max) => random.Next(min, max);
+}
+
+public static class Debug
+{
+    public static void Log(object message) => Console.WriteLine($"[{Engine.time,6:0.00}s] {message}");
+}
+
+public static class Application
+{
+    /// <summary>Prints the address, standing in for the system's browser.</summary>
+    public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 }
