@@ -34,7 +34,7 @@ public class Object
         return copy;
     }
 
-    /// <summary>Takes effect at the end of the frame.</summary>
+    // Takes effect at the end of the frame.
     public static void Destroy(Object o)
     {
         if (o)
@@ -51,7 +51,7 @@ public static class Engine
     internal static readonly List<Object> destroying = new List<Object>();
     static readonly List<(MonoBehaviour owner, IEnumerator body, float wakeAt)> routines = new();
 
-    /// <summary>One frame: Start where due, the coroutines that are due, then the frame's Destroy calls.</summary>
+    // One frame: Start where due, the coroutines that are due, then the frame's Destroy calls.
     public static void Step(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -77,8 +77,8 @@ public static class Engine
         destroying.Clear();
     }
 
-    /// <summary>Runs a coroutine up to its next yield; a WaitForSeconds resumes it after that much game time, any
-    /// other yield on the next frame. It stops with its object.</summary>
+    // Runs a coroutine up to its next yield; a WaitForSeconds resumes it after that much game time, any
+    // other yield on the next frame. It stops with its object.
     internal static void Run(MonoBehaviour owner, IEnumerator body)
     {
         if (owner && body.MoveNext())
@@ -87,7 +87,7 @@ public static class Engine
         }
     }
 
-    /// <summary>Calls the message by name on the script's own class, private or not.</summary>
+    // Calls the message by name on the script's own class, private or not.
     internal static object Send(Component target, string message, object arg = null)
     {
         MethodInfo m = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -104,7 +104,7 @@ public class GameObject : Object
     public readonly Transform transform = new Transform();
     public bool activeSelf { get; internal set; } = true;
 
-    /// <summary>A prefab's scripts get no message; only its copies run.</summary>
+    // A prefab's scripts get no message; only its copies run.
     public GameObject(string name, bool prefab = false)
     {
         this.name = name;
@@ -135,13 +135,13 @@ public class GameObject : Object
         }
     }
 
-    /// <summary>For the start: a physics trigger or an animation event, sent to every script on the object.</summary>
+    // For the start: a physics trigger or an animation event, sent to every script on the object.
     public void SendMessage(string message, object arg = null)
     {
         components.ToList().ForEach(c => Engine.Send(c, message, arg));
     }
 
-    /// <summary>Awake, then OnEnable, for each script not yet awake on a live object.</summary>
+    // Awake, then OnEnable, for each script not yet awake on a live object.
     internal void Wake()
     {
         foreach (Component c in components.Where(c => !c.awake && !prefab && activeSelf).ToArray())
@@ -189,7 +189,7 @@ public class Behaviour : Component
         }
     }
 
-    /// <summary>OnEnable (with Start due before the next frame) or OnDisable, if the script is on.</summary>
+    // OnEnable (with Start due before the next frame) or OnDisable, if the script is on.
     internal void Enable(bool value)
     {
         if (on)
@@ -225,7 +225,7 @@ public class Camera : Behaviour
 
 public class Animator : Behaviour
 {
-    /// <summary>The state that each layer last cross-faded to.</summary>
+    // The state that each layer last cross-faded to.
     public Dictionary<int, string> layers = new Dictionary<int, string>();
 
     public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) => layers[layer] = stateName;
@@ -315,7 +315,7 @@ public static class Random
 {
     static readonly System.Random random = new System.Random();
 
-    /// <summary>The maximum is excluded.</summary>
+    // The maximum is excluded.
     public static int Range(int min, int max) => random.Next(min, max);
 }
 
@@ -326,6 +326,6 @@ public static class Debug
 
 public static class Application
 {
-    /// <summary>Prints the address, standing in for the system's browser.</summary>
+    // Prints the address, standing in for the system's browser.
     public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 }
