@@ -167,7 +167,7 @@ public static class Program
         foreach (bool on in new[] { true, false, true })
         {
             random.gameObject.SetActive(on);
-            Say(on ? "enabled, played: " + Scene.Layers(random.gameObject) : "disabled");
+            Say(on ? $"enabled, played {random.differentAnimation.First(a => a.stateNames == random.selectedAnims).Name}: {Scene.Layers(random.gameObject)}" : "disabled");
         }
     }
 }
