@@ -88,8 +88,8 @@ public class CutSceneController : MonoBehaviour
 
         yield return new WaitForSeconds(12);
 
-        // PainFade2 fades in for 2 seconds, then out for 2. The swap 3 seconds later falls halfway
-        // through the fade-out, at alpha 0.5.
+        // PainFade2 fades in for 3 seconds, then out for 3. The swap 3 seconds later falls under
+        // full black.
         Instantiate(painfade);
         yield return new WaitForSeconds(3);
 

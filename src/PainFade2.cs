@@ -11,7 +11,6 @@ public class PainFade2 : MonoBehaviour
     void Awake()
     {
         painFadeObj = gameObject;
-        // The color and fadeLength passed here do not set the timing. DoFadeIn is given 2 seconds.
         FadeIn(Color.black, 3f);
     }
 
@@ -29,7 +28,7 @@ public class PainFade2 : MonoBehaviour
 
         painFadeObj.transform.position = new Vector3(0.5f, 0.5f, 1000);
 
-        StartCoroutine(DoFadeIn(2.0f, true));
+        StartCoroutine(DoFadeIn(fadeLength, true));
 
         painFadeObj.GetComponent<GUITexture>().texture = texture;
 
@@ -89,7 +88,7 @@ public class PainFade2 : MonoBehaviour
             yield return 0;
         }
 
-        // The fade-out reuses the fade-in length, so the overlay lasts about 4 seconds in total.
+        // The fade-out reuses the fade-in length, so the overlay lasts twice fadeLength in total.
         StartCoroutine(DoFade(fadeLength, true));
 
     }

@@ -116,7 +116,8 @@ public class JobTests
         Assert.Equal(1f, alphas[peak], 2);
         Assert.Equal(alphas.Take(peak).Order(), alphas.Take(peak));
         Assert.Equal(alphas.Skip(peak).OrderDescending(), alphas.Skip(peak));
-        Assert.InRange(alphas.Count, 38, 42);
+        Assert.InRange(peak, 29, 31);
+        Assert.InRange(alphas.Count, 58, 64);
         Assert.False(texture);
     }
 
