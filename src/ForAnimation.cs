@@ -10,10 +10,10 @@ public class ForAnimation : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        SDFSDF();
+        PlayTween();
 
     }
-   public void SDFSDF()
+   public void PlayTween()
     {
         Debug.Log("asdf");
         GetComponent<EasyTween>().OpenCloseObjectAnimation();
