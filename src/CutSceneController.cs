@@ -170,7 +170,7 @@ public class CutSceneController : MonoBehaviour
         ConsoliAds.Instance.HideBanner();
 
 
-        RingMat.color = new Color(1, 1, 1, 1f);
+        RingMat.color = Color.white;
 
         // Called last, so the cameras, UI and buttons are set before the fight starts.
         UFE.GameBeginning();

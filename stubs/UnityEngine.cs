@@ -269,6 +269,8 @@ public struct Color
 
     public static Color black => new Color(0, 0, 0, 1);
 
+    public static Color white => new Color(1, 1, 1, 1);
+
     public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
 
     public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
